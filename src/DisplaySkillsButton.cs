@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class DisplaySkillsButton : MonoBehaviour {
+	
+	
+	
+	void Start () {
+	
+	}
+	
+	
+	
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,37 @@
+using UnityEngine;
+using System.Collections;
+
+public class InstEnemy : MonoBehaviour {
+
+	
+	public int maxEnemy;
+	public static int currentEnemy;
+	
+	public Transform enemy;
+	public Transform[] instObject = new Transform[5];
+	
+	private bool inst = true;
+	
+	void Start () {
+	
+	}
+	void Update () {
+		
+		int i = 0;
+		
+		// Refills to maxEnemy within one frame, each at a random spawn point; currentEnemy is this
+		// class's static, separate from EnemyInformation's.
+		while (currentEnemy < maxEnemy) {
+			int k1 = Random.Range(0, instObject.Length);
+			Instantiate(enemy, instObject[k1].position, this.transform.rotation);
+			currentEnemy++;
+			i++;
+		}
+		
+	}
+	
+	IEnumerator RandTime () {
+		yield return new WaitForSeconds(5);
+	}
+	
+}

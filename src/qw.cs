@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class qw : MonoBehaviour {
+
+	
+	void Start () {
+	
+	}
+	
+	
+	
+	void Update () {
+	
+	}
+}
