@@ -6,13 +6,14 @@ using UnityEngine;
 /// with their inspector fields set, blank placeholder textures named for what they show, and
 /// silent audio clips.
 /// </summary>
-public static class Scenes
+public static partial class Scenes
 {
 	public static void Register()
 	{
 		Engine.RegisterScene(0, "loading", Loading);
 		Engine.RegisterScene(1, "create", CreatePlayer);
 		Engine.RegisterScene(2, "menu", Menu);
+		Engine.RegisterScene(3, "test", Battle);
 	}
 
 	static Texture Tex(string name, int width = 64, int height = 64) { return new Texture2D(width, height) { name = name }; }

@@ -62,7 +62,7 @@ namespace UnityEngine
 		AnimatorState current;
 		float time;
 
-		public void SetBool(string name, bool value) { bools[name] = value; }
+		public void SetBool(string name, bool value) { if (name != null) bools[name] = value; }
 		public void SetFloat(string name, float value) { floats[name] = value; }
 		public bool GetBool(string name) { bool v; return bools.TryGetValue(name, out v) && v; }
 		public float GetFloat(string name) { float v; return floats.TryGetValue(name, out v) ? v : 0; }
