@@ -13,11 +13,7 @@ public class ButtonAttack : MonoBehaviour
 	{
 		bool attack = CrossPlatformInput.GetButton("SimpleAttack");
 		
-		// attack is only ever set true here, so the attack animation keeps playing after release.
-		if(attack)
-		{
-			this.attack = attack;
-		}
+		this.attack = attack;
 		
 		if(isAttack)
 		{

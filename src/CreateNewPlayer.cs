@@ -124,8 +124,8 @@ public class CreateNewPlayer : MonoBehaviour {
 				// the request never completes.
 				PPSerialisation.Save("PLAYER",k);
 				
-				// Reads PlayerInformation.player, not k, so the posted values are whatever that
-				// static holds at this moment.
+				// The new profile becomes PlayerInformation.player, so the post carries its name and id.
+				PlayerInformation.player = k;
 				StartCoroutine(PostScore(PlayerInformation.player.name, PlayerInformation.player.score));
 				
 				// The coroutine runs on this object, which the scene load destroys, so the post

@@ -275,7 +275,7 @@ public class EnemyInformation : MonoBehaviour {
 				delayInstEnemy = false;
 			}
 			else{
-				if(intGoblins != 4 && intGoblins != 7 && intGoblins != 8 && intGoblins != 9 && intGoblins != 10){
+				if(intGoblins != 4 && intGoblins != 6 && intGoblins != 7 && intGoblins != 8 && intGoblins != 9 && intGoblins != 10){
 				Transform enemyInst = Instantiate(goblins[0], instantiateEnemyObject[instObject].position, instantiateEnemyObject[instObject].rotation) as Transform;
 				enemyInst.BroadcastMessage("NumberOfWave", waveOfEnemy);
 				intGoblins += 1;

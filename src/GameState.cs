@@ -94,9 +94,16 @@ public class GameState : MonoBehaviour {
 			GUI.Label(new Rect((Screen.width - 300*GUIConst.w)/2, 100 * GUIConst.h, 
 					300*GUIConst.w, 40*GUIConst.h), "Restore health?");
 			
-			// This button has no action.
+			// With 450 gold or more, buys a full health bar and resumes as "No" does.
 			if (GUI.Button(new Rect((Screen.width - 100*GUIConst.w)/2, 200 * GUIConst.h, 
 					100*GUIConst.w, 40*GUIConst.h), "450 Gold")) {
+				if (PlayerInformation.player.gold >= 450) {
+					PlayerInformation.player.gold -= 450;
+					EnergyBar helthBar = GameObject.FindGameObjectWithTag("Player").transform.Find("HelthBar").GetComponent<EnergyBar>();
+					helthBar.valueCurrent = helthBar.valueMax;
+					Time.timeScale = 1;
+					state = gameState.GAME;
+				}
 			}
 			
 			if (GUI.Button(new Rect((Screen.width - 100*GUIConst.w)/2, 250 * GUIConst.h, 

@@ -114,7 +114,7 @@ public class TestAnim : MonoBehaviour {
 				case EnumAttack.ATTACK_1:
 					animName="attack1";
 					animator.SetBool(animName,true);
-					enumAttack=EnumAttack.ATTACK_1;
+					enumAttack=EnumAttack.ATTACK_2;
 					break;
 				case EnumAttack.ATTACK_2:
 					animName="attack2";

@@ -66,6 +66,7 @@ public class BattleRulesTests : BattleTest
 	[InlineData(2, "ra ra ra ra fi ra fi ra fi ra ra")]
 	[InlineData(4, "ra ra ra ra fi ra fi ra fi ra ma")]
 	[InlineData(5, "ra ra ra ra fi ra fi ma fi ra cl")]
+	[InlineData(6, "ra ra ra ra fi ra fi cl fi ma co")]
 	public void EachWaveSpawnsItsPatternOfGoblins(int wave, string pattern)
 	{
 		Fight(k => k.startWave = wave);
