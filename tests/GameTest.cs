@@ -9,6 +9,16 @@ using Xunit;
 public abstract class GameTest : IDisposable
 {
 	protected readonly StringWriter output = new StringWriter();
+	/// <summary>The stand-in score server that the game's posts reach through HTTP_PROXY.</summary>
+	protected static readonly ScoreServer Server = StartServer();
+
+	static ScoreServer StartServer()
+	{
+		ScoreServer server = new ScoreServer(0);
+		server.Start();
+		Environment.SetEnvironmentVariable("HTTP_PROXY", "http://127.0.0.1:" + server.Port);
+		return server;
+	}
 
 	protected GameTest()
 	{
