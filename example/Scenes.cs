@@ -37,10 +37,7 @@ public static partial class Scenes
 	{
 		GameObject menu = new GameObject("Menu");
 		menu.AddComponent<AudioSource>();
-		CreateNewPlayer create = menu.AddComponent<CreateNewPlayer>();
-		create.guiSkin = MenuSkin();
-		create.buttonDecor = Tex("buttonDecor", 262, 110);
-		create.zvon = Clip("zvon");
+		ProfileMenu(menu);
 	}
 
 	static void Menu()
@@ -48,6 +45,22 @@ public static partial class Scenes
 		new GameObject("MainLight");
 		GameObject menu = new GameObject("Menu");
 		menu.AddComponent<AudioSource>();
+		StatMenu(menu);
+	}
+
+	/// <summary>Adds the profile menu as its scene sets it up.</summary>
+	public static CreateNewPlayer ProfileMenu(GameObject menu)
+	{
+		CreateNewPlayer create = menu.AddComponent<CreateNewPlayer>();
+		create.guiSkin = MenuSkin();
+		create.buttonDecor = Tex("buttonDecor", 262, 110);
+		create.zvon = Clip("zvon");
+		return create;
+	}
+
+	/// <summary>Adds the stats menu as its scene sets it up.</summary>
+	public static NewStat StatMenu(GameObject menu)
+	{
 		NewStat stat = menu.AddComponent<NewStat>();
 		stat.audioUI = new[] { Clip("click"), Clip("upgrade") };
 		stat.separator = Tex("separator", 224, 24);
@@ -60,5 +73,6 @@ public static partial class Scenes
 		stat.tex = Tex("window", 351, 435);
 		stat.sideButton = Tex("sideButton");
 		stat.guiSkin = MenuSkin();
+		return stat;
 	}
 }
