@@ -119,7 +119,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in Behaviours()) Call(b, "Update");
 			foreach (Coroutine c in coroutines.ToArray()) if (c.lastFrame != frame) Step(c);
 			coroutines.RemoveAll(c => c.done);
-			foreach (Behaviour b in Live<Behaviour>()) if (b is NavMeshAgent || b is Animator) Guard(() => ((IMoving)b).Tick(Time.deltaTime));
+			foreach (Behaviour b in Live<Behaviour>()) if (b is IMoving m) Guard(() => m.Tick(Time.deltaTime));
 			drawing = new List<string>();
 			foreach (MonoBehaviour b in Behaviours()) Call(b, "OnGUI");
 			foreach (GUIText t in Live<GUIText>()) if (!string.IsNullOrEmpty(t.text)) drawing.Add(t.text);
