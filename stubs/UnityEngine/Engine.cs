@@ -147,14 +147,14 @@ namespace UnityEngine
 		public static T Prefab<T>(T obj) where T : Object
 		{
 			GameObject g = obj as GameObject ?? ((Component)(object)obj).gameObject;
-			SetPrefab(g, true);
+			SetPrefab(g);
 			return obj;
 		}
 
-		static void SetPrefab(GameObject g, bool value)
+		static void SetPrefab(GameObject g)
 		{
-			g.prefab = value;
-			foreach (Transform t in g.transform.children) SetPrefab(t.gameObject, value);
+			g.prefab = true;
+			foreach (Transform t in g.transform.children) SetPrefab(t.gameObject);
 		}
 
 		internal static IEnumerable<T> Live<T>() where T : Component

@@ -42,13 +42,11 @@ namespace UnityEngine
 		internal bool active = true, prefab;
 		public string tag = "Untagged";
 
-		public GameObject(string name) : this(name, true) { }
-
-		internal GameObject(string name, bool register)
+		public GameObject(string name)
 		{
 			this.name = name;
 			Attach(new Transform());
-			if (register) Engine.objects.Add(this);
+			Engine.objects.Add(this);
 		}
 
 		public Transform transform { get { return (Transform)components[0]; } }
