@@ -138,10 +138,11 @@ public class EnemyScript : MonoBehaviour {
 		if (classOfEnemy == ClassOfEnemy.MAGE) {
 			if (coll.tag == "MageTrigger") {
 				
-				// While a hit reaction plays, the run animation and CHASE state are left
-				// untouched.
+				// While a hit reaction plays, the run animation is left untouched until START
+				// resumes the chase on the next frame.
 				if (enemy.hit) {
 					enemy.chase = true;
+					state = State.START;
 					canDamage = false;
 				} else {
 					enemy.chase = true;
@@ -155,6 +156,7 @@ public class EnemyScript : MonoBehaviour {
 			
 			if (enemy.hit) {
 				enemy.chase = true;
+				state = State.START;
 				canDamage = false;
 			} else {
 				enemy.chase = true;
@@ -321,8 +323,9 @@ public class EnemyScript : MonoBehaviour {
 		damageLabelNew.guiText.color = Color.white;
 		enemy.helth = enemy.helth - damageFull;
 			
-		// если смерть
-		if (enemy.helth <= 0) {
+		// если смерть; a second hit in the same frame, or in the wait below, finds the enemy
+		// already dead and does not run the death again.
+		if (enemy.helth <= 0 && enemy.alive) {
 			enemy.alive = false;
 			// Zero-second wait defers the rest to the next frame.
 			yield return new WaitForSeconds(0);

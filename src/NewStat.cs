@@ -79,7 +79,8 @@ public class NewStat : MonoBehaviour
 
 /// <summary>
 /// Posts the player id as "hash" and stores the raw reply. While the request is pending, score
-/// reads "Loading..." and parts keeps the previous result.
+/// reads "Loading..." and parts keeps the previous result; a failed request leaves its error in
+/// score and keeps that result.
 /// </summary>
 private IEnumerator GetScore(string zapros1) 
 	{
@@ -90,6 +91,10 @@ private IEnumerator GetScore(string zapros1)
 		score = "Loading...";
 		yield return www;
 
+		if (www.error != null) {
+			score = www.error;
+			yield break;
+		}
 		score = www.text;
 		
 		// A reply whose token count is not a multiple of three leaves its last one or two tokens

@@ -33,13 +33,14 @@ public class PlayerEXP : MonoBehaviour {
 	void UpdateEXP(int exp)
 	{
 		currentEXP+=exp;
-		script.valueCurrent+=exp*100/requierEXP;
+		script.valueCurrent=(currentEXP*100/requierEXP);
 		if(script.valueCurrent>=script.valueMax)
 		{
 			audio.PlayOneShot(levelUpSound);
 			levelUpFx.Play(true);
 			PPSerialisation.Save("PLAYER",PlayerInformation.player);
-			script.valueCurrent=0;
+			currentEXP-=requierEXP;
+			script.valueCurrent=(currentEXP*100/requierEXP);
 		}
 	}
 	void OnGUI()

@@ -40,9 +40,22 @@ public class BattleRulesTests : BattleTest
 		Do("wait 0.1");
 		Assert.True(ranger);
 		ranger.SendMessage("Damage", 1);
+		ranger.SendMessage("Damage", 1);
 		Do("wait 0.1");
 		Assert.False(ranger);
 		Assert.True(Shows("Gold  667") && Shows("Score  276") && Shows("+gold 17"));
+	}
+
+	[Fact]
+	public void AnEnemyHitAsTheKnightLeavesItsReachChasesHim()
+	{
+		Fight(k => k.armorMin = k.armorMax = 100);
+		Do("wait 6.5");
+		GameObject goblin = Enemies().OrderBy(e => e.transform.position.magnitude).First();
+		goblin.SendMessage("Damage", 1);
+		Knight.transform.position = new Vector3(10, 0, 0);
+		Do("wait 4");
+		Assert.True(Vector3.Distance(goblin.transform.position, Knight.transform.position) < 3);
 	}
 
 	[Theory]

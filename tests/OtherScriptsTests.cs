@@ -75,13 +75,15 @@ public class OtherScriptsTests : BattleTest
 		});
 		Do("wait 0.1");
 		Assert.True(Shows("EXPBar 50/100"));
+		Knight.SendMessage("UpdateEXP", 5);
+		Knight.SendMessage("UpdateEXP", 5);
 		Knight.SendMessage("UpdateEXP", 300);
 		Do("wait 0.1");
-		Assert.True(Shows("EXPBar 80/100"));
+		Assert.True(Shows("EXPBar 81/100"));
 		PlayerInformation.player.gold = 123;
-		Knight.SendMessage("UpdateEXP", 200);
+		Knight.SendMessage("UpdateEXP", 250);
 		Do("wait 0.1");
-		Assert.True(Shows("EXPBar 0/100") && GameObject.Find("LevelUp").GetComponent<ParticleSystem>().isPlaying && Saved().gold == 123);
+		Assert.True(Shows("EXPBar 6/100") && PlayerEXP.currentEXP == 60 && GameObject.Find("LevelUp").GetComponent<ParticleSystem>().isPlaying && Saved().gold == 123);
 	}
 
 	static GameObject Child(GameObject parent, string name)
