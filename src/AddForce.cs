@@ -11,7 +11,7 @@ public class AddForce : MonoBehaviour {
 			firstForce *= 2;	
 		}
 		// Pushes opposite the parent's facing with firstForce times 100, doubled in berserker.
-		rigidbody.AddForce(-transform.parent.transform.forward * (float)firstForce * 100f);
+		rigidbody.AddForce(-transform.parent.forward * firstForce * 100f);
 	}
 	
 	void Update()

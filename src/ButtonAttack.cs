@@ -11,16 +11,14 @@ public class ButtonAttack : MonoBehaviour
 	
 	void FixedUpdate () 
 	{
-		bool attack = CrossPlatformInput.GetButton("SimpleAttack");
-		
-		this.attack = attack;
+		attack = CrossPlatformInput.GetButton("SimpleAttack");
 		
 		if(isAttack)
 		{
 			return;
 		}
 		
-		AttackAction(this.attack);		
+		AttackAction(attack);		
 	}
 	
 	private void AttackAction(bool a)

@@ -25,13 +25,11 @@ public class CreateNewPlayer : MonoBehaviour {
 	/// awaited but never read, so a failed post goes unnoticed.
 	/// </summary>
 	IEnumerator PostScore(string name, int score) {
-		var name_clone = name;
-		var score_clone = score;
 		// The id field serves as the per-player hash the server receives.
 		var hash = PlayerInformation.player.id;
 		var form = new WWWForm();
-		form.AddField("name", name_clone);
-		form.AddField("score", score_clone);
+		form.AddField("name", name);
+		form.AddField("score", score);
 		form.AddField("platform", PlayerInformation.player.platform);
 		form.AddField("hash", hash);
 		var www = new WWW(PostScoreUrl, form);
@@ -102,8 +100,7 @@ public class CreateNewPlayer : MonoBehaviour {
 				{
 				    id[i] = letters[UnityEngine.Random.Range(0,letters.Length)];
 				}
-				string idx = new string(id);
-				k.id = idx;
+				k.id = new string(id);
 				
 				// Any platform not listed leaves k.platform at whatever the KnightClass
 				// constructor set.

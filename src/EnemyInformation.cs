@@ -120,14 +120,14 @@ public class EnemyInformation : MonoBehaviour {
 			case EnemyInformationState.NUMBERWAVESHOW:
 			
 				GUI.DrawTexture ( new Rect(Screen.width/2 - 146.5f*GUIConst.w,95*GUIConst.h,293*GUIConst.w,123*GUIConst.h), dec);
-				GUI.Label ( new Rect(Screen.width/2 - 225f*GUIConst.w, 100*GUIConst.h, 450*GUIConst.w, 100*GUIConst.h),"Start  " + "" + waveOfEnemy + "  wave" );
+				GUI.Label ( new Rect(Screen.width/2 - 225f*GUIConst.w, 100*GUIConst.h, 450*GUIConst.w, 100*GUIConst.h),"Start  " + waveOfEnemy + "  wave" );
 				
 			break;
 			
 		case EnemyInformationState.ENDWAVESHOW:
 			if(currentEnemy == 0){
                 GUI.DrawTexture ( new Rect(Screen.width/2 - 146.5f*GUIConst.w,95*GUIConst.h,293*GUIConst.w,123*GUIConst.h), dec);
-				GUI.Label ( new Rect(Screen.width/2 - 225f*GUIConst.w, 100*GUIConst.h, 450*GUIConst.w, 100*GUIConst.h),"Wave " + "" +  " " + waveOfEnemy + "  finish" );
+				GUI.Label ( new Rect(Screen.width/2 - 225f*GUIConst.w, 100*GUIConst.h, 450*GUIConst.w, 100*GUIConst.h),"Wave  " + waveOfEnemy + "  finish" );
 			}
 			break;
 		}

@@ -314,7 +314,7 @@ public class EnemyScript : MonoBehaviour {
 		
 		// повреждение монстра
 		audio.PlayOneShot(hitSound);
-		Transform bloodNew = Instantiate(blood[0], enemy.bloodObject.transform.position, Quaternion.identity) as Transform;
+		Instantiate(blood[0], enemy.bloodObject.position, Quaternion.identity);
 		Transform damageLabelNew = Instantiate(damageLable, 
 					enemy.camera.WorldToViewportPoint(transform.position + Vector3.up), 
 					transform.rotation) as Transform;

@@ -82,10 +82,10 @@ public class NewStat : MonoBehaviour
 /// reads "Loading..." and parts keeps the previous result; a failed request leaves its error in
 /// score and keeps that result.
 /// </summary>
-private IEnumerator GetScore(string zapros1) 
+private IEnumerator GetScore(string hash) 
 	{
 		WWWForm form = new WWWForm(); //создаем форму для получения выходных данных
-		form.AddField("hash", zapros1);
+		form.AddField("hash", hash);
 
 		WWW  www = new WWW(getHighScoreUrl, form);
 		score = "Loading...";
@@ -104,11 +104,8 @@ private IEnumerator GetScore(string zapros1)
 
 	void Awake()
 	{
-		player = new KnightClass(string.Empty);
-
-		// This replaces the placeholder made above. If Load returns null, the array setup below
-		// throws.
-		player = ((KnightClass)PPSerialisation.Load("PLAYER"));
+		// If Load returns null, the array setup below throws.
+		player = (KnightClass)PPSerialisation.Load("PLAYER");
 		
 	{
 			// Only minimum attack and minimum armor are mirrored here. attackMax and armorMax are
@@ -158,8 +155,7 @@ private IEnumerator GetScore(string zapros1)
 				// Index 2 is TOP, so opening the leaderboard starts a new request each time.
 				if (n == 2)
 				{ 
-					string zapros1 = player.id;
-					StartCoroutine(GetScore(zapros1)); 
+					StartCoroutine(GetScore(player.id)); 
 				}
 				// Any side button resets the battle page to offer the best wave, but only after a
 				// wave past 1 has been reached.
@@ -277,7 +273,7 @@ private IEnumerator GetScore(string zapros1)
 								// The cost doubles each time: 100 becomes 200, then 400. With int
 								// arithmetic it overflows to a negative number after about 31
 								// doublings.
-								numberRequier[numberSkill]	+= numberRequier[numberSkill] * 1;
+								numberRequier[numberSkill]	+= numberRequier[numberSkill];
 								SaveSkills();
 							}
 							else if (numberSkill == 2)
@@ -296,7 +292,7 @@ private IEnumerator GetScore(string zapros1)
 								audio.PlayOneShot(audioUI[1]);
 								player.gold					-= numberRequier[numberSkill];
 								numberSkills[numberSkill] 	+= (int)(numberSkills[numberSkill]*0.2f);
-								numberRequier[numberSkill]	+= numberRequier[numberSkill] * 1;
+								numberRequier[numberSkill]	+= numberRequier[numberSkill];
 								SaveSkills();
 							}
 							else if (numberSkill == 4)
@@ -359,10 +355,10 @@ private IEnumerator GetScore(string zapros1)
 								player.gold 					-= player.requierGoldArcherHelp;
 								// The 30% and 20% growth truncate, so base values under 4 or under
 								// 5 never increase.
-								player.archerHelpDamage 		+= (int)((float)player.archerHelpDamage *0.3f);
-								player.archerHelpCrit			+= (int)((float)player.archerHelpCrit * 0.2f);
+								player.archerHelpDamage 		+= (int)(player.archerHelpDamage *0.3f);
+								player.archerHelpCrit			+= (int)(player.archerHelpCrit * 0.2f);
 								// Cost multiplied by 2.5 per upgrade, for example 100 becomes 250.
-								player.requierGoldArcherHelp 	+= (int)((float)player.requierGoldArcherHelp * 1.5f);
+								player.requierGoldArcherHelp 	+= (int)(player.requierGoldArcherHelp * 1.5f);
 								// The price grows fourfold per upgrade, for example 10 becomes 40.
 								player.priceArcher 				+= player.priceArcher * 3;
 								SaveSkills();
@@ -402,8 +398,8 @@ private IEnumerator GetScore(string zapros1)
 							{
 								audio.PlayOneShot(audioUI[1]);
 								player.gold 					-= player.requierGoldToBerserkerRage;
-								player.berserkerRageDamage 		+= (int)((float)player.berserkerRageDamage * 0.3f);
-								player.berserkerRageCrit		+= (int)((float)player.berserkerRageCrit * 0.2f);
+								player.berserkerRageDamage 		+= (int)(player.berserkerRageDamage * 0.3f);
+								player.berserkerRageCrit		+= (int)(player.berserkerRageCrit * 0.2f);
 								player.requierGoldToBerserkerRage 	+= player.requierGoldToBerserkerRage * 2;
 								player.priceBerserker 				+= player.priceBerserker * 3;
 								SaveSkills();
@@ -444,8 +440,8 @@ private IEnumerator GetScore(string zapros1)
 							{
 								audio.PlayOneShot(audioUI[1]);
 								player.gold 					-= player.requierGoldToHolyDefense;
-								player.holyDefenseArmor 		+= (int)((float)player.holyDefenseArmor * 0.3f);
-								player.holyDefenseDodge			+= (int)((float)player.holyDefenseDodge * 0.2f);
+								player.holyDefenseArmor 		+= (int)(player.holyDefenseArmor * 0.3f);
+								player.holyDefenseDodge			+= (int)(player.holyDefenseDodge * 0.2f);
 								player.requierGoldToHolyDefense	+= player.requierGoldToHolyDefense * 2;
 								player.priceDefense 			+= player.priceDefense * 3;
 								SaveSkills();

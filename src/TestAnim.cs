@@ -135,7 +135,6 @@ public class TestAnim : MonoBehaviour {
 	
 	public void Hit(int hit)
 	{
-		CapsuleCollider cc=GetComponent<CapsuleCollider>();
 		if(hit==1)
 		{
 			PlayerInformation.player.hit=true;
@@ -171,13 +170,11 @@ public class TestAnim : MonoBehaviour {
 	
 	IEnumerator PostScore (string name, int score)
 	{
-		string name1 = name;
-		int score1 = score;
 		string hash = PlayerInformation.player.id;
 		
 		WWWForm form = new WWWForm();
-		form.AddField("name", name1);
-		form.AddField("score", score1);
+		form.AddField("name", name);
+		form.AddField("score", score);
 		form.AddField("platform", PlayerInformation.player.platform);
 		form.AddField("hash", hash);
 		
