@@ -49,8 +49,8 @@ public class Attack : MonoBehaviour
 		{
 			yield return new WaitForSeconds(0.2f);
 			
-			int arrawCrit = UnityEngine.Random.Range(1, 101);
-			if(arrawCrit <= PlayerInformation.player.archerHelpCrit)
+			int critRoll = UnityEngine.Random.Range(1, 101);
+			if(critRoll <= PlayerInformation.player.archerHelpCrit)
 			{
 				// A crit adds 150%, truncated to an integer.
 				damage += (int)(damage * 1.5f);
@@ -79,8 +79,8 @@ public class Attack : MonoBehaviour
 			}
 			
 			// Roll is 1 to 100, so critPercent 0 never crits and 100 always does.
-			int percentCritical = UnityEngine.Random.Range(1, 101);
-			if(percentCritical <= critPercent)
+			int critRoll = UnityEngine.Random.Range(1, 101);
+			if(critRoll <= critPercent)
 			{
 				damage += damage * PlayerInformation.player.criticalDamage / 100;
 			}

@@ -21,9 +21,9 @@ public class ButtonAttack : MonoBehaviour
 		AttackAction(attack);		
 	}
 	
-	private void AttackAction(bool a)
+	private void AttackAction(bool pressed)
 	{
-		if(a)
+		if(pressed)
 		{
 			animation.CrossFade("attack1");
 		}  else

@@ -3,7 +3,7 @@ using UnityEngine;
 [RequireComponent(typeof(GUIText))]
 public class EnemyLable : MonoBehaviour {
 
-	private float time;
+	private float speed;
 	
 	void Start () {
 		// Label removes itself after one second.
@@ -11,11 +11,11 @@ public class EnemyLable : MonoBehaviour {
 	}
 	
 	void Update () {
-		// time comes from TimeUp and sets the upward drift speed in units per second.
-		transform.Translate(Vector3.up * Time.deltaTime * time);
+		// speed comes from TimeUp: the upward drift in units per second.
+		transform.Translate(Vector3.up * Time.deltaTime * speed);
 	}
 	
 	void TimeUp(float t) {
-		time = t;
+		speed = t;
 	}
 }

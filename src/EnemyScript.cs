@@ -19,7 +19,7 @@ public class EnemyScript : MonoBehaviour {
 	public Transform damageLable;
 	
 	private AnimatorStateInfo stateInfo;
-	private float testTime;
+	private float attackDelay;
 	private int waveOfEnemy;
 	private bool canDamage;
 	private bool jump;
@@ -292,8 +292,8 @@ public class EnemyScript : MonoBehaviour {
 	IEnumerator Attack() {
 		
 		// Random delay of 0.8 to 2.3 seconds between attacks so enemies do not strike in step.
-		testTime = Random.Range (0.8f ,2.3f);
-		yield return new WaitForSeconds(testTime);
+		attackDelay = Random.Range (0.8f ,2.3f);
+		yield return new WaitForSeconds(attackDelay);
 		enemy.animator.SetBool("attack", true);
 		enemy.attack = false;
 	}
@@ -330,18 +330,18 @@ public class EnemyScript : MonoBehaviour {
 			// Zero-second wait defers the rest to the next frame.
 			yield return new WaitForSeconds(0);
 			// Price is read before Death destroys this object.
-			int exp = enemy.price;
+			int gold = enemy.price;
 			Death();
 				
-			Transform damageLabelExp = Instantiate(damageLable, 
+			Transform damageLabelGold = Instantiate(damageLable, 
 					enemy.camera.WorldToViewportPoint(transform.position + Vector3.up), 
 					transform.rotation) as Transform;
-			damageLabelExp.SendMessage("TimeUp", 0.45f);
-			damageLabelExp.guiText.text = "+gold " + exp;
-			damageLabelExp.guiText.color = Color.yellow;
+			damageLabelGold.SendMessage("TimeUp", 0.45f);
+			damageLabelGold.guiText.text = "+gold " + gold;
+			damageLabelGold.guiText.color = Color.yellow;
 				
 			// выдача опыта
-			PlayerInformation.player.gold = PlayerInformation.player.gold + exp;
+			PlayerInformation.player.gold = PlayerInformation.player.gold + gold;
 			PlayerInformation.player.score = PlayerInformation.player.score + enemy.score;
 			
 		}
@@ -377,8 +377,8 @@ public class EnemyScript : MonoBehaviour {
 	}
 	
 	// передача номера волны
-	void NumberOfWave (int q) {
-		enemy.level = q;
+	void NumberOfWave (int wave) {
+		enemy.level = wave;
 	} 
 	
 	// отправка сообщения DamageToPlayer, проигрывание урона по игроку

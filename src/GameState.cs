@@ -17,7 +17,7 @@ public class GameState : MonoBehaviour {
 	
 	public GUISkin guiSkin;
 	
-	private bool pauseB;
+	private bool pausePressed;
 
 	void Awake () {
 		// setting quality
@@ -117,13 +117,13 @@ public class GameState : MonoBehaviour {
 	void Update () {
 		
 		// Read once per frame so GAME and PAUSE handle the same press.
-		pauseB = CrossPlatformInput.GetButtonDown("Pause");
+		pausePressed = CrossPlatformInput.GetButtonDown("Pause");
 		
 		switch (state) {
 			
 			case gameState.GAME:
 				
-				if (Input.GetKeyDown("escape") || pauseB) {
+				if (Input.GetKeyDown("escape") || pausePressed) {
 					AdsManager.AdsShow();
 					pauseButton.guiTexture.texture = pauseTex[1];
 					// Time scale 0 freezes gameplay while OnGUI still runs for the pause menu.
@@ -134,7 +134,7 @@ public class GameState : MonoBehaviour {
 				
 			case gameState.PAUSE:
 				
-				if (Input.GetKeyDown("escape") || pauseB) {
+				if (Input.GetKeyDown("escape") || pausePressed) {
 					AdsManager.AdsHide();
 					pauseButton.guiTexture.texture = pauseTex[0];
 					state = gameState.GAME;

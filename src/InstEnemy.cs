@@ -20,8 +20,8 @@ public class InstEnemy : MonoBehaviour {
 		// Refills to maxEnemy within one frame, each at a random spawn point; currentEnemy is this
 		// class's static, separate from EnemyInformation's.
 		while (currentEnemy < maxEnemy) {
-			int k1 = Random.Range(0, instObject.Length);
-			Instantiate(enemy, instObject[k1].position, this.transform.rotation);
+			int spawnPoint = Random.Range(0, instObject.Length);
+			Instantiate(enemy, instObject[spawnPoint].position, this.transform.rotation);
 			currentEnemy++;
 		}
 		

@@ -50,18 +50,18 @@ public class PlayerHelth : MonoBehaviour
 			int armor= Random.Range(PlayerInformation.player.armorMin,
 			                         PlayerInformation.player.armorMax + 1);
 			
-			int dodgPercent=PlayerInformation.player.dodge;
+			int dodgePercent=PlayerInformation.player.dodge;
 			
 			if(defense)
 			{
 				armor+=armor*PlayerInformation.player.holyDefenseArmor/100;
-				dodgPercent+=PlayerInformation.player.holyDefenseDodge;
+				dodgePercent+=PlayerInformation.player.holyDefenseDodge;
 			}
 			damage-=armor;
 			
-			int percentDodge=Random.Range(1,101);
+			int dodgeRoll=Random.Range(1,101);
 		
-			if(percentDodge<=dodgPercent)
+			if(dodgeRoll<=dodgePercent)
 				dodge=true;
 			
 			if (damage <= 0)
