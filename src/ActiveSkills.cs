@@ -136,19 +136,19 @@ public class ActiveSkills : MonoBehaviour {
 	}
 	
 	
-	IEnumerator SpellCooldown(int cooldown,int buttonUsable)
+	IEnumerator SpellCooldown(int cooldown,int button)
 	{
-		timeLeft[buttonUsable]=cooldown;
+		timeLeft[button]=cooldown;
 		
-		while(timeLeft[buttonUsable]!=0)
+		while(timeLeft[button]!=0)
 		{
 			yield return new WaitForSeconds(1);
-			timeLeft[buttonUsable]--;
+			timeLeft[button]--;
 		}
 		
-		buttonScript[buttonUsable].usable=true;
-		skills[buttonUsable].guiTexture.color=new Color(0.5f,0.5f,0.5f,0.25f);
-		skills[buttonUsable].guiText.text=string.Empty;
+		buttonScript[button].usable=true;
+		skills[button].guiTexture.color=new Color(0.5f,0.5f,0.5f,0.25f);
+		skills[button].guiText.text=string.Empty;
 	}
 	IEnumerator TimeAction(int i)
 	{

@@ -36,8 +36,7 @@ public class GuiElement : MonoBehaviour {
 		case TypeOfElement.text:
 			GUIText t1 = GetComponent<GUIText>();
 			// Text scales only by width, e.g. size 20 at 1600 px wide becomes 40.
-			int k = (int) (Screen.width * t1.fontSize / kW);
-			t1.fontSize = k;
+			t1.fontSize = (int) (Screen.width * t1.fontSize / kW);
 			break;
 		
 		}
